@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class characterController : MonoBehaviour
+{
+	
+	public static bool characterActive;
+	
+}
