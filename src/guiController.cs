@@ -223,7 +223,7 @@ public class guiController : MonoBehaviour {
 	public static void manageFadeFlag(){
 		
 		// SmoothStep clamps its t, so opacity settles at fadeEndOpacity once the duration has
-		// passed. fadeCallback is stored but never called here.
+		// passed.
 		fadeLastOpacity = Mathf.SmoothStep(fadeStartOpacity, fadeEndOpacity, (Time.timeSinceLevelLoad - fadeStartTime)/(fadeDuration));
 		
 		// A zero duration divides by zero; a positive elapsed time then gives infinity, which
@@ -233,6 +233,7 @@ public class guiController : MonoBehaviour {
 		setFlagOpacity(fadeLastOpacity);
 		if(fadeTime >= 1){// done
 			fadeActive = false;
+			if(fadeCallback != null) fadeCallback.Call(new object[0]);
 		}
 	}
 	
