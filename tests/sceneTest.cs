@@ -23,7 +23,7 @@ public class sceneTest
 		scene.load (serverUrl);
 	}
 	
-	static string freeLoopbackUrl ()
+	public static string freeLoopbackUrl ()
 	{
 		TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
 		probe.Start ();
