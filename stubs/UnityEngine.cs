@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return this.gameObject.transform; } }
 
-		public override string name { get { return this.gameObject.name; } set { this.gameObject.name = value; } }
+		public override string name { get { return this.gameObject.name; } }
 	}
 
 	public class Behaviour : Component
