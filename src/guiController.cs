@@ -238,9 +238,8 @@ public class guiController : MonoBehaviour {
 	}
 	
 	public static void setFlagOpacity(float opacity){
-		float alpha = (float) opacity;
 		Color newColor = fadeFlag.renderer.material.color;
-		newColor.a = alpha;
+		newColor.a = opacity;
 		fadeFlag.renderer.material.color = newColor;
 	}
 	
@@ -315,9 +314,8 @@ public class guiController : MonoBehaviour {
 				newColor.a = alpha;
 				tapGraphic.renderer.material.color = newColor;
 			}else{
-				int alpha = 0;
 				Color newColor = tapGraphic.renderer.material.color;
-				newColor.a = alpha;
+				newColor.a = 0;
 				tapGraphic.renderer.material.color = newColor;
 			}
 			
