@@ -16,7 +16,7 @@ public class guiController : MonoBehaviour {
 	
 	public static float backingGuiOpacity = 0.35f;
 	
-	public static float handednessUpdatateDuration = 1;
+	public static float handednessUpdateDuration = 1;
 	
 	public static Color highlightColor = new Color(96/255f, 201/255f, 1, 1);
 	
@@ -362,7 +362,7 @@ public class guiController : MonoBehaviour {
 		if(handednessUpdating) return;
 		
 		handednessUpdating = true;
-		handednessUpdatateStartTime = Time.timeSinceLevelLoad;
+		handednessUpdateStartTime = Time.timeSinceLevelLoad;
 	}
 	
 	/// <summary>
@@ -372,21 +372,21 @@ public class guiController : MonoBehaviour {
 	/// </summary>
 	public static void manageHandednessTransition(){
 		
-		float rawVal = Mathf.Clamp01( Mathf.SmoothStep(0, 1, (Time.timeSinceLevelLoad-handednessUpdatateStartTime)/(handednessUpdatateDuration)) );
+		float rawVal = Mathf.Clamp01( Mathf.SmoothStep(0, 1, (Time.timeSinceLevelLoad-handednessUpdateStartTime)/(handednessUpdateDuration)) );
 		
-		float leftXVal = 0;
-		float rightXVal = 0;
+		float pauseInfoXVal = 0;
+		float muteXVal = 0;
 		
 		if(coreController.handedness == coreController.left){
-			leftXVal = Mathf.Lerp(leftButtonPos.x, rightButtonPos.x, rawVal);
-			rightXVal = Mathf.Lerp(rightButtonPos.x, leftButtonPos.x, rawVal);
+			pauseInfoXVal = Mathf.Lerp(leftButtonPos.x, rightButtonPos.x, rawVal);
+			muteXVal = Mathf.Lerp(rightButtonPos.x, leftButtonPos.x, rawVal);
 		}else{
-			leftXVal = Mathf.Lerp(rightButtonPos.x, leftButtonPos.x, rawVal);
-			rightXVal = Mathf.Lerp(leftButtonPos.x, rightButtonPos.x, rawVal);
+			pauseInfoXVal = Mathf.Lerp(rightButtonPos.x, leftButtonPos.x, rawVal);
+			muteXVal = Mathf.Lerp(leftButtonPos.x, rightButtonPos.x, rawVal);
 		}
 		
-		pauseInfoGui.transform.localPosition = new Vector3(leftXVal, rightButtonPos.y, rightButtonPos.z);
-		muteGui.transform.localPosition = new Vector3(rightXVal, leftButtonPos.y, leftButtonPos.z);
+		pauseInfoGui.transform.localPosition = new Vector3(pauseInfoXVal, rightButtonPos.y, rightButtonPos.z);
+		muteGui.transform.localPosition = new Vector3(muteXVal, leftButtonPos.y, leftButtonPos.z);
 		
 		if(rawVal >= 1) handednessUpdating = false;
 	}
@@ -441,7 +441,7 @@ public class guiController : MonoBehaviour {
 	public static Vector3 rightButtonPos;
 	
 	public static bool handednessUpdating;
-	public static float handednessUpdatateStartTime;
+	public static float handednessUpdateStartTime;
 	
 	
 	public GameObject _pipeCounterGeom;
