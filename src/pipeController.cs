@@ -128,14 +128,14 @@ public class pipeController : MonoBehaviour
 	{
 		// All three curves use the same normalized time, so progress reaching 1 coincides with
 		// both pipes reaching their full 15-unit offset.
-		float numProg = Mathf.SmoothStep (0, 1, (Time.timeSinceLevelLoad - this.animateOutStartTime) / this.animateOutDuration);
-		float valNew = Mathf.SmoothStep (this.pipePositionUpper, (this.pipePositionUpper + this.pipeMovementDistance), (Time.timeSinceLevelLoad - this.animateOutStartTime) / this.animateOutDuration);
-		float valNew2 = Mathf.SmoothStep (this.pipePositionLower, (this.pipePositionLower - this.pipeMovementDistance), (Time.timeSinceLevelLoad - this.animateOutStartTime) / this.animateOutDuration);
+		float progress = Mathf.SmoothStep (0, 1, (Time.timeSinceLevelLoad - this.animateOutStartTime) / this.animateOutDuration);
+		float positionUpper = Mathf.SmoothStep (this.pipePositionUpper, (this.pipePositionUpper + this.pipeMovementDistance), (Time.timeSinceLevelLoad - this.animateOutStartTime) / this.animateOutDuration);
+		float positionLower = Mathf.SmoothStep (this.pipePositionLower, (this.pipePositionLower - this.pipeMovementDistance), (Time.timeSinceLevelLoad - this.animateOutStartTime) / this.animateOutDuration);
 		
-		this.pipeUpper.transform.localPosition = new Vector3 (0, valNew, 0);
-		this.pipeLower.transform.localPosition = new Vector3 (0, valNew2, 0);
+		this.pipeUpper.transform.localPosition = new Vector3 (0, positionUpper, 0);
+		this.pipeLower.transform.localPosition = new Vector3 (0, positionLower, 0);
 		
-		if (numProg >= 1) {
+		if (progress >= 1) {
 			this.animatingOut = false;
 		}
 		
